@@ -13,6 +13,7 @@ using UnityEngine;
 public class UDPPacketIO : MonoBehaviour
 {
 	Socket socket;
+	readonly byte[] buffer = new byte[65536];
 
 	// Bound on IPv4 and IPv6, not connected: a pad sends from ports of its own.
 	public void init(string remoteIP, int sendPort, int listenPort) {
@@ -21,7 +22,6 @@ public class UDPPacketIO : MonoBehaviour
 	}
 
 	public byte[] ReceivePacket() {
-		byte[] buffer = new byte[65536];
 		return buffer[..socket.Receive(buffer)];
 	}
 }

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public float magnitude => (float)Math.Sqrt(Dot(this, this));
+		public Vector3 normalized => this * (1 / magnitude);
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
@@ -122,9 +123,8 @@ namespace UnityEngine
 		public void LookAt(Vector3 point) {
 			Vector3 f = point - position;
 			if (f.magnitude == 0) return;
-			forward = f * (1 / f.magnitude);
-			right = Vector3.Cross(new Vector3(0, 1, 0), forward);
-			right = right * (1 / right.magnitude);
+			forward = f.normalized;
+			right = Vector3.Cross(new Vector3(0, 1, 0), forward).normalized;
 			up = Vector3.Cross(forward, right);
 		}
 
@@ -152,7 +152,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector2 position) {
 			float h = (float)Math.Tan(Math.PI / 6);
 			Vector3 direction = transform.forward + transform.right * ((position.x / 512 - 1) * h * 4 / 3) + transform.up * ((position.y / 384 - 1) * h);
-			return new Ray(transform.position, direction * (1 / direction.magnitude));
+			return new Ray(transform.position, direction.normalized);
 		}
 	}
 
@@ -162,14 +162,16 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			foreach (GameObject g in GameObject.all) {
+				if (g.GetComponent(typeof(BoxCollider)) == null) continue;
 				Transform box = g.transform;
 				float near = 0, far = maxDistance;
 				foreach ((Vector3 axis, float size) in new[] { (box.right, box.localScale.x), (box.up, box.localScale.y), (box.forward, box.localScale.z) }) {
 					float p = Vector3.Dot(ray.origin - box.position, axis), d = Vector3.Dot(ray.direction, axis);
-					near = Math.Max(near, Math.Min((-size / 2 - p) / d, (size / 2 - p) / d));
-					far = Math.Min(far, Math.Max((-size / 2 - p) / d, (size / 2 - p) / d));
+					float t1 = (-size / 2 - p) / d, t2 = (size / 2 - p) / d;
+					near = Math.Max(near, Math.Min(t1, t2));
+					far = Math.Min(far, Math.Max(t1, t2));
 				}
-				if (near <= far && g.GetComponent(typeof(BoxCollider)) != null) {
+				if (near <= far) {
 					maxDistance = near;
 					hitInfo.transform = box;
 				}

@@ -23,6 +23,7 @@ public class CameraControl : MonoBehaviour
 	public bool next = false;
 	public bool kinectOn;
 	private Vector3 headPositionRAW = Vector3.zero;
+	private Vector3 newPosition = Vector3.zero;
 
 	public virtual void Awake() {
 		camTarget = GameObject.Find("CamTarget");
@@ -56,7 +57,7 @@ public class CameraControl : MonoBehaviour
 		transform.position = Vector3.SmoothDamp(transform.position, slideDestination, ref velocity, smoothTime);
 		// Look point is damped separately, so the camera turns smoothly instead of snapping onto
 		// the new slide.
-		Vector3 newPosition = Vector3.SmoothDamp(transform.position, point, ref velocity2, smoothTime);
+		newPosition = Vector3.SmoothDamp(newPosition, point, ref velocity2, smoothTime);
 		headPosition = Vector3.SmoothDamp(headPosition, headPositionRAW, ref velocity3, smoothTime);
 		transform.LookAt( newPosition  );
 	}

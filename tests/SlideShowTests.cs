@@ -72,6 +72,9 @@ public class SlideShowTests
 		Transform slide = control.slideArray[2];
 		AssertNear(slide.position - slide.forward * 4, control.transform.position);
 		AssertNear(slide.forward, control.transform.forward);
+		control.currentSlide = 0;
+		Run(1);
+		Assert.True(Vector3.Dot(slide.forward, control.transform.forward) > 0.9f);
 	}
 
 	[Fact]

@@ -34,10 +34,10 @@ public class OSCReceiver : MonoBehaviour
 		handler.init(udp);
 	
 		
-		handler.SetAddressHandler("/1/xy1", Example1);
-		handler.SetAddressHandler("/1/push1", Example2);
-		handler.SetAddressHandler("/1/push2", Example3);
-		handler.SetAddressHandler("/1/push3", Example4);
+		handler.SetAddressHandler("/1/xy1", OnXY);
+		handler.SetAddressHandler("/1/push1", OnPush1);
+		handler.SetAddressHandler("/1/push2", OnPush2);
+		handler.SetAddressHandler("/1/push3", OnPush3);
 	
 	}
 
@@ -69,11 +69,11 @@ public class OSCReceiver : MonoBehaviour
 	/// Values 0..1 from the pad; Update scales them to a 1024x768 screen with y flipped, so (0.5,
 	/// 0.25) becomes (512, 576).
 	/// </summary>
-	public virtual void Example1(OscMessage oscMessage) {
+	public virtual void OnXY(OscMessage oscMessage) {
 		XY = new Vector2( System.Convert.ToSingle(oscMessage.Values[0]), System.Convert.ToSingle(oscMessage.Values[1]));
 	}
 	
-	public virtual void Example2(OscMessage oscMessage) {
+	public virtual void OnPush1(OscMessage oscMessage) {
 		
 		// A push sends nonzero on press and 0 on release; release triggers the slide change.
 		sig1 = System.Convert.ToInt32( -System.Convert.ToDouble(oscMessage.Values[0]) );
@@ -82,11 +82,11 @@ public class OSCReceiver : MonoBehaviour
 		if( System.Convert.ToDouble(oscMessage.Values[0]) == 0) back = true; 
 	}
 	
-	public virtual void Example3(OscMessage oscMessage) {
+	public virtual void OnPush2(OscMessage oscMessage) {
 		sig2 = System.Convert.ToInt32( oscMessage.Values[0] );
 	}
 	
-	public virtual void Example4(OscMessage oscMessage) {
+	public virtual void OnPush3(OscMessage oscMessage) {
 		sig2 = System.Convert.ToInt32( -System.Convert.ToDouble(oscMessage.Values[0]) );
 		
 		//slides forward

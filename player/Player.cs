@@ -67,8 +67,8 @@ public static class Player
 	}
 
 	static string Show() {
-		CameraControl control = (CameraControl)Find("Main Camera").GetComponent(typeof(CameraControl));
-		mouseGUI cursor = (mouseGUI)Find("GUICursor").GetComponent(typeof(mouseGUI));
+		CameraControl control = Find("Main Camera").GetComponent<CameraControl>();
+		mouseGUI cursor = Find("GUICursor").GetComponent<mouseGUI>();
 		return $"slide {control.currentSlide} camera {control.transform.position} head {control.headPosition} cursor {cursor.XY} alpha {cursor.alpha:F2}"
 			+ $" cube {Find("Cube1").forward} sphere {Find("Sphere1").forward} images {Find("Image0").localScale} {Find("Image1").localScale}"
 			+ $" {Find("Image2").localScale} text {Find("Text").position.x:F2}";

@@ -54,10 +54,10 @@ public class OSCReceiver : MonoBehaviour
 		GameObject Sphere1 = GameObject.Find( "Sphere1" );
 		Sphere1.transform.Rotate( 0, sig2 , 0 );
 		
-		( (mouseGUI) cursor.GetComponent(typeof( mouseGUI )) ).XY = new Vector2( XY.x * 1024, (1 - XY.y) * 768 );
+		cursor.GetComponent<mouseGUI>().XY = new Vector2( XY.x * 1024, (1 - XY.y) * 768 );
 		
-		( (CameraControl) gameObject.GetComponent(typeof( CameraControl ))).back = back;
-		( (CameraControl) gameObject.GetComponent(typeof( CameraControl ))).next = next;
+		GetComponent<CameraControl>().back = back;
+		GetComponent<CameraControl>().next = next;
 		// Flags are one-shot: CameraControl clears its own copy after acting, and these reset so a
 		// press is not repeated.
 		back = false;

@@ -30,7 +30,7 @@ public class mouseGUI : MonoBehaviour
         if (Physics.Raycast (ray, out hit, 100) && hit.transform.gameObject.CompareTag( "image" ))
 
         {
-			( (resizeScript) hit.transform.GetComponent(typeof( resizeScript )) ).grow = true;
+			hit.transform.GetComponent<resizeScript>().grow = true;
 		}
 		
 		// Stored after use so the next frame can tell whether the cursor moved.

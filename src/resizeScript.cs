@@ -19,7 +19,7 @@ public class resizeScript : MonoBehaviour {
 	public virtual void Update () {
 	
 	// Images face the damped head position, so they turn with the tracked viewer.
-	if( rotate ) transform.LookAt( ( (CameraControl) cam.GetComponent(typeof( CameraControl )) ).headPosition  );
+	if( rotate ) transform.LookAt( cam.GetComponent<CameraControl>().headPosition  );
 	
 		if( grow )
 			{

@@ -13,12 +13,11 @@ public class textFollowME : MonoBehaviour {
 	public virtual void Update () {
 		
 		// Only the first two slides (0 and 1) make this object follow the viewer's head sideways.
-		if( ( (CameraControl) cam.GetComponent(typeof( CameraControl ))).currentSlide < 2 ) {
+		if( cam.GetComponent<CameraControl>().currentSlide < 2 ) {
 		
-			float temp = ( (CameraControl) cam.GetComponent(typeof( CameraControl ))).headPosition.x;
-			Vector3 temp2 = transform.position;
-			temp2.x = temp;
-			transform.position = temp2;
+			Vector3 position = transform.position;
+			position.x = cam.GetComponent<CameraControl>().headPosition.x;
+			transform.position = position;
 		
 		}
 	}

@@ -83,8 +83,8 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) => all.Find(g => g.name == name);
 		public bool CompareTag(string tag) => this.tag == tag;
-		public GUITexture guiTexture => (GUITexture)GetComponent(typeof(GUITexture));
-		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+		public GUITexture guiTexture => GetComponent<GUITexture>();
+		public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
 
 		public T AddComponent<T>() where T : Component, new() {
 			T component = new T { gameObject = this };
@@ -98,7 +98,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public GUITexture guiTexture => gameObject.guiTexture;
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
+		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public Component GetComponent(string type) => gameObject.components.Find(c => c.GetType().Name == type);
 	}
 
@@ -146,7 +146,7 @@ namespace UnityEngine
 
 	public class Camera : Component
 	{
-		public static Camera main => (Camera)GameObject.all.Find(g => g.CompareTag("MainCamera")).GetComponent(typeof(Camera));
+		public static Camera main => GameObject.all.Find(g => g.CompareTag("MainCamera")).GetComponent<Camera>();
 
 		// A 1024x768 screen, origin bottom-left, 60 degrees high.
 		public Ray ScreenPointToRay(Vector2 position) {
@@ -162,7 +162,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			foreach (GameObject g in GameObject.all) {
-				if (g.GetComponent(typeof(BoxCollider)) == null) continue;
+				if (g.GetComponent<BoxCollider>() == null) continue;
 				Transform box = g.transform;
 				float near = 0, far = maxDistance;
 				foreach ((Vector3 axis, float size) in new[] { (box.right, box.localScale.x), (box.up, box.localScale.y), (box.forward, box.localScale.z) }) {

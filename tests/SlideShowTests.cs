@@ -15,9 +15,9 @@ public class SlideShowTests
 
 	static SlideShowTests() {
 		Player.Build();
-		control = (CameraControl)GameObject.Find("Main Camera").GetComponent(typeof(CameraControl));
-		receiver = (OSCReceiver)control.GetComponent(typeof(OSCReceiver));
-		cursor = (mouseGUI)GameObject.Find("GUICursor").GetComponent(typeof(mouseGUI));
+		control = GameObject.Find("Main Camera").GetComponent<CameraControl>();
+		receiver = control.GetComponent<OSCReceiver>();
+		cursor = GameObject.Find("GUICursor").GetComponent<mouseGUI>();
 	}
 
 	static void Run(int frames) {
@@ -115,7 +115,7 @@ public class SlideShowTests
 		control.currentSlide = 0;
 		receiver.XY = new Vector2(0.1f, 0.1f);
 		Run(300);
-		resizeScript image = (resizeScript)GameObject.Find("Image0").GetComponent(typeof(resizeScript));
+		resizeScript image = GameObject.Find("Image0").GetComponent<resizeScript>();
 		receiver.XY = new Vector2(0.5f, 0.5f);
 		Run(20);
 		Assert.Equal(image.maxSize, image.transform.localScale.x, 3);

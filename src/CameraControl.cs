@@ -6,7 +6,7 @@ public class CameraControl : MonoBehaviour
 
 	/// <summary>
 	/// Index into slideArray; it wraps between 0 and slideAmt inclusive, so slideArray needs
-	/// slideAmt + 1 entries or line 46 throws.
+	/// slideAmt + 1 entries or the lookup in Update throws.
 	/// </summary>
 	public int currentSlide = 0;
 	public int slideAmt = 30;
@@ -48,7 +48,7 @@ public class CameraControl : MonoBehaviour
 		target = slideArray[currentSlide];
 		// Camera rests 4 units behind the slide along its local -Z, looking back at its origin.
 		Vector3 slideDestination = target.TransformPoint(new Vector3(0, 0, -4));
-		Vector3 point = target.TransformPoint( new Vector3(0, 0, 0) );
+		Vector3 point = target.TransformPoint( Vector3.zero );
 		// Head x is used as a local offset on the slide, so the tracked head slides the view
 		// sideways.
 		if (kinectOn) headPositionRAW = target.TransformPoint(new Vector3(head.transform.position.x, 0, -4));
